@@ -1,0 +1,157 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+[ExecuteInEditMode()]
+public class Lobby : MonoBehaviour
+{
+	public Lobby()
+	{
+	}
+	public GUISkin menuSkin;
+	public GameObject userData;
+	public GameObject loading;
+	public LevelInfo[] slotData;
+	public Vector2 buttonSize;
+	public Texture lockTexture;
+	public Texture leftTexture;
+	public Texture rightTexture;
+	public Texture start;
+	public Vector2 lockSize;
+	public Vector2 lockOffset;
+	public TextMesh cointext;
+	public TextMesh leveltext;
+	public TextMesh bonustext1;
+	public SpriteRenderer expbar;
+	private int menuNumber;
+	private float pageOffset;
+	private float pageNumber;
+	public TextMesh BonusTime1;
+	private TextMesh coin;
+	public GameObject bonus_collect1;
+	public GameObject bonus_coin;
+	public GameObject fun_manager;
+	public GameObject slot_icon_manager;
+	public GameObject bigsale_manager;
+	public GameObject fullsale_manager;
+	public int icon_width;
+	public int icon_height;
+	private UserData userData1;
+	public Texture slot_icon_bg;
+	private int slot_icon_start_x;
+	private int now_pos_x;
+	private string scene_name;
+	public TextMesh lobby_state;
+	public virtual void Awake()
+	{
+		this.slot_icon_start_x = 20;
+	}
+	public virtual IEnumerator Start()
+	{
+		Screen.SetResolution(Screen.width, Screen.height, true);
+		yield return new WaitForSeconds(0.1f);
+		GameObject data = null;
+		if(GameObject.Find("UserData(Clone)"))
+		{
+			data = GameObject.Find("UserData(Clone)");
+		}
+		if((data == null))
+		{
+			var position = new Vector3();
+			position.Set(0, 0, -9);
+			Object.Instantiate(this.userData, position, this.transform.rotation);
+		}
+		this.coin = GameObject.Find("Coins").GetComponent<TextMesh>();
+		this.cointext.text = this.coin.text;
+		TextMesh level = GameObject.Find("Level").GetComponent<TextMesh>();
+		this.leveltext.text = level.text;
+		SpriteRenderer exp = GameObject.Find("Exp Bar").GetComponent<SpriteRenderer>();
+		float tmp = exp.transform.localScale.x / 5;
+		var scale = this.expbar.transform.localScale;
+		scale.x = tmp;
+		this.expbar.transform.localScale = scale;
+		this.bonus_collect1.SetActive(false);
+		this.BonusTime1.text = PlayerPrefs.GetString("BonusTime1");
+		this.userData1 = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
+		this.slot_icon_start_x = 20;
+		
+		 if (PlayerPrefs.GetInt("DallyTime") != System.DateTime.Now.Day )
+			{
+				Application.LoadLevel ("Dally");		
+			}
+		else if(PlayerPrefs.GetInt("FunCheck") == 0 && PlayerPrefs.GetInt("Level") > 1)
+		{
+			this.slot_icon_manager.SetActive(false);
+			this.fun_manager.SetActive(true);
+		}		
+		else if(PlayerPrefs.GetString("BigSale") == "go")
+		{
+			this.slot_icon_manager.SetActive(false);
+			this.bigsale_manager.SetActive(true);
+		}
+	}
+	public virtual void Update()
+	{
+		long time = long.Parse(this.BonusTime1.text);
+		if(this.coin != null)
+		{
+			this.cointext.text = this.coin.text;
+			this.leveltext.text = PlayerPrefs.GetInt("Level").ToString();
+		}		
+		if (System.DateTime.Now.Ticks > time)
+		{
+			this.bonus_collect1.SetActive(true);
+			this.bonus_coin.SetActive(false);
+		}
+		else
+		{
+			this.bonus_collect1.SetActive(false);
+			this.bonus_coin.SetActive(true);
+			this.bonustext1.text = (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 / 60 ) / 60 + " h ");
+			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 / 60 % 60 ) + " m ");
+			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 % 60) + " s ");
+		}
+		if (this.userData1 != null)
+		{
+			this.userData1.GetCoinUpdate();	
+		}
+		if (Input.GetMouseButtonDown(0))
+		{
+			this.now_pos_x = (int)Input.mousePosition.x ;
+		}
+		
+		if (Input.GetMouseButton(0))
+        {
+			if(this.slot_icon_start_x > -(this.slotData.Length * 150))
+			{		
+				this.slot_icon_start_x = (int)(this.slot_icon_start_x + (Input.mousePosition.x - this.now_pos_x)) ;		            
+			}		
+			else
+			{
+				if(Input.mousePosition.x > this.now_pos_x)
+				{						
+					this.slot_icon_start_x = (int)(this.slot_icon_start_x + (Input.mousePosition.x - this.now_pos_x)) ;
+				}
+			}
+			
+        }			
+		if(this.slot_icon_start_x > 20)
+		{
+			this.slot_icon_start_x = 20;
+		}
+		if(lobby_state.text == "2" && userData1 != null)
+		{
+			lobby_state.text = "0";
+			userData1.GetExpUpdate();
+		}
+	}
+	public virtual IEnumerator LoadScene()
+	{
+		Debug.Log("로딩시작 ");
+		yield return new WaitForSeconds(1);
+		Application.LoadLevel(this.scene_name);
+	}
+	public virtual void OnGUI()
+	{
+	}
+}
