@@ -155,3 +155,8 @@ public class Lobby : MonoBehaviour
 	{
 	}
 }
+
+[System.Serializable]
+public class LevelInfo
+{
+}
