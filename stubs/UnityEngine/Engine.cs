@@ -80,7 +80,6 @@ public class Component : Object {
 	public GameObject gameObject;
 	public Transform transform { get { return gameObject.transform; } }
 	public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-	public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
 	internal virtual Component Clone () { return (Component)MemberwiseClone(); }
 }
 
