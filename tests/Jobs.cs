@@ -82,7 +82,7 @@ public class Jobs : Player {
 		Assert.False(Shown("bonus_coin"));
 		Assert.False(Shown("slot_icon_manager"));
 		Assert.False(Shown("wheel_reward"));
-		Do("wait 3.2", "tap bonus_collect");
+		Do("wait 3.2");
 		int won = int.Parse(Text("special_bonus"));
 		Assert.Contains(won, wheel_rewards.Where(r => r != 1000000));
 		Do("tap ok", "tap wheel", "tap double");
