@@ -39,7 +39,7 @@ public class Jobs : Player {
 		Do("tap dally");
 		Assert.Contains(Text("reward_value"), new[] { "100", "200" });
 		Assert.Equal(Text("reward_text1"), Text("reward_value"));
-		Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("DallyTime"));
+		Assert.Equal((int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay), PlayerPrefs.GetInt("DallyTime"));
 		float coins = 1000 + int.Parse(Text("reward_value"));
 		Do("tap ok", "tap dally");
 		Assert.Equal(coins, Coins);
@@ -170,6 +170,10 @@ public class Jobs : Player {
 		Assert.Equal(2000, Coins);
 		Assert.False(Shown("gift"));
 		Assert.Equal("1000", Text("gemble_value"));
+		PlayerPrefs.SetFloat("Coins", 1e9f);
+		Do("load Lobby", "wait 0.2", "tap GiftBonus");
+		Do(Enumerable.Repeat("tap right_button", 21).ToArray());
+		Assert.Equal("1000000000", Text("stake"));
 	}
 
 	[Fact]
@@ -246,6 +250,8 @@ public class Jobs : Player {
 		Do("drag 300 500 300 400");
 		Assert.Contains("http://moregames.example/icon1.png at 20,-30 430x100", Engine.drawn);
 		Do("drag 300 300 300 500");
+		Assert.Contains("http://moregames.example/icon1.png at 20,70 430x100", Engine.drawn);
+		Do("drag 300 700 300 100", "drag 300 100 300 700");
 		Assert.Contains("http://moregames.example/icon1.png at 20,70 430x100", Engine.drawn);
 	}
 }

@@ -29,7 +29,7 @@ public class Player {
 
 	// The Lobby with today's daily bonus taken and the hourly one an hour away unless the test set it.
 	protected void InLobby (params string[] commands) {
-		PlayerPrefs.SetInt("DallyTime", DateTime.Now.Day);
+		PlayerPrefs.SetInt("DallyTime", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
 		if (!PlayerPrefs.HasKey("BonusTime1")) PlayerPrefs.SetString("BonusTime1", DateTime.Now.AddHours(1).Ticks.ToString());
 		Start("Lobby", "wait 0.2");
 		Do(commands);

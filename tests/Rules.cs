@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +13,8 @@ public class Rules : Player {
 	public void TitleUpdatePopupBlocksAndFailedBigSaleGivesZero () {
 		var update = Path.Combine(www, "paris_update.txt");
 		var bigsale = Path.Combine(www, "paris_bigsale.txt");
+		var silent = new TcpListener(IPAddress.Loopback, 0);
+		var proxy = WebRequest.DefaultWebProxy;
 		try {
 			File.WriteAllText(update, "101");
 			Start("Title", "wait 0.1", "tap title");
@@ -22,7 +27,15 @@ public class Rules : Player {
 			Start("Title", "wait 0.1", "tap title");
 			Assert.Equal("0", PlayerPrefs.GetString("BigSale"));
 			Assert.True(Said("scene Dally"));
+			// A server that takes the request and never answers.
+			silent.Start();
+			WebRequest.DefaultWebProxy = new WebProxy("http://" + silent.LocalEndpoint);
+			var watch = Stopwatch.StartNew();
+			Start("Title", "wait 0.1");
+			Assert.InRange(watch.Elapsed.TotalSeconds, 0, 20);
 		} finally {
+			WebRequest.DefaultWebProxy = proxy;
+			silent.Stop();
 			File.WriteAllText(update, "100");
 			if (File.Exists(bigsale + ".away")) File.Move(bigsale + ".away", bigsale);
 		}
@@ -31,7 +44,7 @@ public class Rules : Player {
 	[Fact]
 	public void TitleKeepsSavedValuesAndLoadsLobbyWhenTheBonusIsTaken () {
 		PlayerPrefs.SetFloat("Coins", 5);
-		PlayerPrefs.SetInt("DallyTime", DateTime.Now.Day);
+		PlayerPrefs.SetInt("DallyTime", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
 		Start("Title", "wait 0.1", "tap title");
 		Assert.Equal(5, Coins);
 		Assert.True(Shown("loading"));

@@ -26,10 +26,11 @@ public class MoreGameProcessor : MonoBehaviour {
 	/// A failed download leaves Icon null. That row then draws no image but can still be tapped.
 	/// </summary>
 	public IEnumerator GetWebImage( string url, int index){
+		GameInfo game = game_list[index];
 		WWW www = new WWW ( url );
 		yield return www;
 		if( www.error == null ){
-			game_list[index].Icon = www.texture;
+			game.Icon = www.texture;
 		}
 	}
 
@@ -72,10 +73,11 @@ public class MoreGameProcessor : MonoBehaviour {
 			if(slot_icon_start_y > -(game_list.Length*150)){
 				slot_icon_start_y -= Input.mousePosition.y-now_pos_y;
 			}else{
-				if(Input.mousePosition.y > now_pos_y){
+				if(Input.mousePosition.y < now_pos_y){
 					slot_icon_start_y -= Input.mousePosition.y-now_pos_y;
 				}
 			}
+			now_pos_y = Input.mousePosition.y;
 		}
 		// Clamp so the top row never moves below y = 70, just under the 60-pixel header.
 		if(slot_icon_start_y > 70f){
@@ -99,7 +101,7 @@ public class MoreGameProcessor : MonoBehaviour {
 	/// </summary>
 	public static string GetUrlStr(string url) {
 		try{
-			WebClient wc = new WebClient();     
+			WebClient wc = new TimeoutWebClient();     
 			byte[] htmlBytes = wc.DownloadData(url);        
 			string html = Encoding.UTF8.GetString(htmlBytes);
 			
@@ -125,7 +127,7 @@ public class MoreGameProcessor : MonoBehaviour {
 				}
 				
 				
-				if(Input.GetMouseButtonUp(0)){
+				if(Input.GetMouseButtonUp(0) && Event.current.type == EventType.Repaint){
 					// The tap target is a 200×200 square at the right edge, not the icon
 					// rectangle.
 					pos = new Rect(Screen.width - (left+200),slot_icon_start_y + 120*i, 200, 200);

@@ -52,8 +52,8 @@ public class dally : MonoBehaviour {
 				inapp_manager.SetActive(true);
 			}
 			state ++;
-				// Only the day of the month is stored, not the full date.
-				PlayerPrefs.SetInt("DallyTime",DateTime.Now.Day);
+				// Today's day count is stored, so the same date of another month is another day.
+				PlayerPrefs.SetInt("DallyTime",(int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
 		}
 	}
 

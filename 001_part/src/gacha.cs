@@ -68,7 +68,7 @@ public class gacha : MonoBehaviour {
 			active_manager.SetActive(false);
 			reward_manager.SetActive(false);
 			gacha_coin_manager.SetActive(true);
-			tm = 0;
+			gacha_coin_manager.GetComponent<gacha>().tm = 0;
 			}
 			break;
 			

@@ -52,7 +52,7 @@ public class lobby_betting : MonoBehaviour {
 			}
 			else
 			{
-				reward_value.text = coins.ToString();
+				reward_value.text = ((long)coins).ToString();
 			}
 			break;
 		case "cancel":

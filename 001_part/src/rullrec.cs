@@ -23,8 +23,8 @@ public class rullrec : MonoBehaviour {
 	};
 
 	void Start () {
-		if(PlayerPrefs.GetInt("TripleChance") != DateTime.Now.Day){
-			PlayerPrefs.SetInt("TripleChance", DateTime.Now.Day);
+		if(PlayerPrefs.GetInt("TripleChance") != (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay)){
+			PlayerPrefs.SetInt("TripleChance", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
 			start= true;
 			rand_count = UnityEngine.Random.Range(2,4);
 			cnt = UnityEngine.Random.Range(0,11);

@@ -69,7 +69,7 @@ public class title : MonoBehaviour {
 
 	int VersionCheck(int client_version){
 		try{
-			WebClient client = new WebClient();
+			WebClient client = new TimeoutWebClient();
 			var bytes = client.DownloadData("http://zaldevex.azurewebsites.net/paris_update.txt");
 			string str = Encoding.UTF8.GetString(bytes);
 			int version = int.Parse(str);
@@ -85,7 +85,7 @@ public class title : MonoBehaviour {
 
 	string GetBigSale(){
 		try{
-			WebClient client = new WebClient();
+			WebClient client = new TimeoutWebClient();
 			var bytes = client.DownloadData("http://zaldevex.azurewebsites.net/paris_bigsale.txt");
 			string str = Encoding.UTF8.GetString(bytes);
 			return str;
@@ -98,7 +98,7 @@ public class title : MonoBehaviour {
 
 	void OnMouseUp () {
 		if(state == 0){
-			if(PlayerPrefs.GetInt("DallyTime") != DateTime.Now.Day){
+			if(PlayerPrefs.GetInt("DallyTime") != (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay)){
 				Application.LoadLevel("Dally");
 			}
 			else{
@@ -111,5 +111,14 @@ public class title : MonoBehaviour {
 
 	void OnGUI(){
 
+	}
+}
+
+// Gives up on a request after five seconds, so a slow or unreachable network can't hold the game's frame longer.
+public class TimeoutWebClient : WebClient {
+	protected override WebRequest GetWebRequest(Uri address){
+		WebRequest request = base.GetWebRequest(address);
+		request.Timeout = 5000;
+		return request;
 	}
 }

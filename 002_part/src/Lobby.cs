@@ -75,7 +75,7 @@ public class Lobby : MonoBehaviour
 		this.userData1 = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
 		this.slot_icon_start_x = 20;
 		
-		 if (PlayerPrefs.GetInt("DallyTime") != System.DateTime.Now.Day )
+		 if (PlayerPrefs.GetInt("DallyTime") != (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay) )
 			{
 				Application.LoadLevel ("Dally");		
 			}
@@ -133,6 +133,7 @@ public class Lobby : MonoBehaviour
 					this.slot_icon_start_x = (int)(this.slot_icon_start_x + (Input.mousePosition.x - this.now_pos_x)) ;
 				}
 			}
+			this.now_pos_x = (int)Input.mousePosition.x ;
 			
         }			
 		if(this.slot_icon_start_x > 20)

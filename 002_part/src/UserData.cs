@@ -10,7 +10,7 @@ public class UserData : MonoBehaviour {
 	}
 
 	public void GetCoinUpdate () {
-		GameObject.Find("Coins").GetComponent<TextMesh>().text = PlayerPrefs.GetFloat("Coins").ToString();
+		GameObject.Find("Coins").GetComponent<TextMesh>().text = ((long)PlayerPrefs.GetFloat("Coins")).ToString();
 	}
 
 	public void GetExpUpdate () {

@@ -174,14 +174,16 @@ public static class Engine {
 		Frame();
 	}
 
-	// y from the top of the screen; the button is down, held and up for one frame each.
+	// y from the top of the screen; the button goes down, is held for three frames while it moves there, then up.
 	public static void Mouse (float x1, float y1, float x2, float y2) {
 		Input.mousePosition = new Vector3(x1, Screen.height - y1, 0);
 		Input.down = Input.held = true;
 		Frame();
-		Input.mousePosition = new Vector3(x2, Screen.height - y2, 0);
-		Input.held = true;
-		Frame();
+		for (int i = 1; i <= 3; i++) {
+			Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / 3, Screen.height - (y1 + (y2 - y1) * i / 3), 0);
+			Input.held = true;
+			Frame();
+		}
 		Input.up = true;
 		Frame();
 	}

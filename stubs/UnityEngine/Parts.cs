@@ -97,7 +97,11 @@ public static class Input {
 public class Event {
 	public static Event current = new Event();
 	public Vector2 mousePosition { get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); } }
+	// The host calls OnGUI once a frame, for the repaint.
+	public EventType type { get { return EventType.Repaint; } }
 }
+
+public enum EventType { Repaint }
 
 public class WaitForSeconds {
 	public float seconds;
