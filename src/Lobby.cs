@@ -36,7 +36,7 @@ public class Lobby : MonoBehaviour
 	public GameObject fullsale_manager;
 	public int icon_width;
 	public int icon_height;
-	private UserData userData1;
+	private UserData userDataClone;
 	public Texture slot_icon_bg;
 	private int slot_icon_start_x;
 	private int now_pos_x;
@@ -72,7 +72,7 @@ public class Lobby : MonoBehaviour
 		this.expbar.transform.localScale = scale;
 		this.bonus_collect1.SetActive(false);
 		this.BonusTime1.text = PlayerPrefs.GetString("BonusTime1");
-		this.userData1 = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
+		this.userDataClone = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
 		this.slot_icon_start_x = 20;
 		
 		 if (PlayerPrefs.GetInt("DallyTime") != (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerDay) )
@@ -111,9 +111,9 @@ public class Lobby : MonoBehaviour
 			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 / 60 % 60 ) + " m ");
 			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 % 60) + " s ");
 		}
-		if (this.userData1 != null)
+		if (this.userDataClone != null)
 		{
-			this.userData1.GetCoinUpdate();	
+			this.userDataClone.GetCoinUpdate();	
 		}
 		if (Input.GetMouseButtonDown(0))
 		{
@@ -140,10 +140,10 @@ public class Lobby : MonoBehaviour
 		{
 			this.slot_icon_start_x = 20;
 		}
-		if(lobby_state.text == "2" && userData1 != null)
+		if(lobby_state.text == "2" && userDataClone != null)
 		{
 			lobby_state.text = "0";
-			userData1.GetExpUpdate();
+			userDataClone.GetExpUpdate();
 		}
 	}
 	public virtual IEnumerator LoadScene()

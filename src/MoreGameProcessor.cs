@@ -40,18 +40,18 @@ public class MoreGameProcessor : MonoBehaviour {
 			// The list loads only while it is empty. A null download or a parse exception leaves
 			// it empty, so the next frame tries again.
 			if(game_list.Length == 0) {
-				string url = GetUrlStr("http://moregames.example/game_list.txt");
-				if(url != null){
+				string list_text = GetUrlStr("http://moregames.example/game_list.txt");
+				if(list_text != null){
 					char[] delimiter = new char[1];
 					delimiter[0] = '$';
-					string[] ar = url.Split(delimiter);
+					string[] entries = list_text.Split(delimiter);
 
 					// The last piece after the final '$' is dropped. For example, "a,b$c,d$"
 					// splits into 3 pieces and gives 2 entries. Each entry is "iconUrl,linkUrl".
-					game_list = new GameInfo[ar.Length-1];
+					game_list = new GameInfo[entries.Length-1];
 					for(int i = 0;i < game_list.Length;i++){
 						game_list[i] = new GameInfo();
-						string[] game_item = ar[i].Split(',');
+						string[] game_item = entries[i].Split(',');
 						game_list[i].Url = game_item[1];
 						StartCoroutine(GetWebImage(game_item[0].Trim(),i));
 					}

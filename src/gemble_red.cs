@@ -8,7 +8,7 @@ public class gemble_red : MonoBehaviour {
 	public GameObject SlotIcon;
 	public TextMesh Value;
 	
-	bool waitTime;
+	bool waiting;
 	long oldTime;
 	public AudioSource Audio;
 	public AudioClip Button_click;
@@ -20,11 +20,11 @@ public class gemble_red : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(waitTime == true){
+		if(waiting == true){
 			// Integer division gives whole seconds. "> 1" needs at least 2 full seconds before the
 			// reveal clears.
 			if((DateTime.Now.Ticks - oldTime) / 10000000 > 1){
-				waitTime = false;
+				waiting = false;
 				Red.SetActive(false);
 				Black.SetActive(false);
 				// On a loss, show the slot icon again, or hide gemblemanager if no icon is
@@ -48,7 +48,7 @@ public class gemble_red : MonoBehaviour {
 		// 0–5 (60%) wins with Red and doubles the value. Otherwise Black shows and the value is 0.
 		int random_number = UnityEngine.Random.Range(0,10);
 		// Taps during the reveal still play the click but are otherwise ignored.
-		if ( waitTime == false )
+		if ( waiting == false )
 		{
 			if(random_number < 6){
 				Red.SetActive(true);
@@ -62,7 +62,7 @@ public class gemble_red : MonoBehaviour {
 				Value.text = "0";
 			}
 			oldTime = System.DateTime.Now.Ticks;
-			waitTime = true;
+			waiting = true;
 		}
 	}
 }

@@ -8,8 +8,8 @@ public class rullrec : MonoBehaviour {
 	public GameObject double_manager;
 	public static string temp_value="0";
 	private float tm;
-	private int cnt;
-	private bool start;
+	private int segment;
+	private bool spinning;
 	public int rand_count;
 	public TextMesh special_bonus;
 	public static bool inapp_success;
@@ -25,54 +25,54 @@ public class rullrec : MonoBehaviour {
 	void Start () {
 		if(PlayerPrefs.GetInt("TripleChance") != (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay)){
 			PlayerPrefs.SetInt("TripleChance", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
-			start= true;
+			spinning= true;
 			rand_count = UnityEngine.Random.Range(2,4);
-			cnt = UnityEngine.Random.Range(0,11);
-			if(cnt == 7)
-				cnt = 0;
+			segment = UnityEngine.Random.Range(0,11);
+			if(segment == 7)
+				segment = 0;
 		}
 	}
 
 	void Update () {
-		TransformRot2();
+		SpinWheel();
 		if(inapp_success){
-			start= true;
+			spinning= true;
 			inapp_success = false;
 			rand_count = UnityEngine.Random.Range(3,6);
-			cnt = UnityEngine.Random.Range(0,11);
+			segment = UnityEngine.Random.Range(0,11);
 			isTriple = true;
 		}
 	}
 
 	void OnMouseUp(){
-		if(start == false)
+		if(spinning == false)
 		{
 			double_manager.SetActive(true);
 		}
 	}
 
 
-	void TransformRot2()
+	void SpinWheel()
 	{
-		if(start){
+		if(spinning){
 			tm += Time.deltaTime;
 			if((int)tm <= rand_count){
 				transform.rotation *= Quaternion.Euler(new Vector3(0,0,30));
 			}
 			if((int)tm > rand_count){
 				transform.rotation = new Quaternion();
-				transform.rotation = Quaternion.Euler(new Vector3(0,0,rotate_z[cnt]));
+				transform.rotation = Quaternion.Euler(new Vector3(0,0,rotate_z[segment]));
 				if((int)tm > rand_count + 1){
-					start = false;
+					spinning = false;
 					if(isTriple){
-						int reward_temp = reward_coin[cnt+1]*3;
+						int reward_temp = reward_coin[segment+1]*3;
 						special_bonus.text = reward_temp.ToString();
 						isTriple = false;
 					}
 					else
-						special_bonus.text = reward_coin[cnt+1].ToString();
+						special_bonus.text = reward_coin[segment+1].ToString();
 					tm = 0;
-					cnt = 0;
+					segment = 0;
 					reward_manager.SetActive(true);
 				}
 			}

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class rullrec_game : MonoBehaviour {
 	private float tm;
-	private int cnt;
-	private bool start;
+	private int segment;
+	private bool spinning;
 	public int rand_count;
 	public TextMesh special_bonus;
 	public TextMesh start_text;
@@ -30,17 +30,17 @@ public class rullrec_game : MonoBehaviour {
 		switch (start_text.text) {
 		case "1":
 			rand_count = UnityEngine.Random.Range(2,4);
-			cnt = UnityEngine.Random.Range(0,11);
+			segment = UnityEngine.Random.Range(0,11);
 			if(spin_count < 5){
-				if(cnt == 7)
-					cnt = 0;
+				if(segment == 7)
+					segment = 0;
 			}
 			start_text.text = "2";
 			Audio.PlayOneShot(Effect);
 			spin_count++;
 			break;
 		case "2":
-			TransformRot2();
+			SpinWheel();
 			break;
 		default:
 			break;
@@ -52,7 +52,7 @@ public class rullrec_game : MonoBehaviour {
 	}
 
 
-	void TransformRot2()
+	void SpinWheel()
 	{
 		tm += Time.deltaTime;
 		if((int)tm <= rand_count){
@@ -60,12 +60,12 @@ public class rullrec_game : MonoBehaviour {
 		}
 		if((int)tm > rand_count){
 			transform.rotation = new Quaternion();
-			transform.rotation = Quaternion.Euler(new Vector3(0,0,rotate_z[cnt]));
-			special_bonus.text= (int.Parse(line_text.text) * reward_coin[cnt + 1]).ToString();
-			float reward_val = PlayerPrefs.GetFloat("Coins");
-			PlayerPrefs.SetFloat("Coins", reward_val + int.Parse(special_bonus.text));
+			transform.rotation = Quaternion.Euler(new Vector3(0,0,rotate_z[segment]));
+			special_bonus.text= (int.Parse(line_text.text) * reward_coin[segment + 1]).ToString();
+			float coins = PlayerPrefs.GetFloat("Coins");
+			PlayerPrefs.SetFloat("Coins", coins + int.Parse(special_bonus.text));
 			tm = 0;
-			cnt = 0;
+			segment = 0;
 			start_text.text = "0";
 			temp_state.text = "1";
 			Audio.Stop();
