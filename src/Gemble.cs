@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class Gemble : MonoBehaviour
 {
-	public Gemble()
-	{
-	}
 	public TextMesh Gemble_win2;
 	public TextMesh Gemble_win4;
 	public TextMesh Gemble_value;
@@ -32,8 +29,7 @@ public class Gemble : MonoBehaviour
 		float coins = PlayerPrefs.GetFloat("Coins");
 		PlayerPrefs.SetFloat("Coins", coins + int.Parse(this.Gemble_value.text));
 
-		var userData = null as UserData;
-		userData = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
+		UserData userData = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
 		
 		if(userData != null)
 		{

@@ -5,9 +5,6 @@ using System.Collections;
 [ExecuteInEditMode()]
 public class Lobby : MonoBehaviour
 {
-	public Lobby()
-	{
-	}
 	public GUISkin menuSkin;
 	public GameObject userData;
 	public GameObject loading;
@@ -50,25 +47,17 @@ public class Lobby : MonoBehaviour
 	{
 		Screen.SetResolution(Screen.width, Screen.height, true);
 		yield return new WaitForSeconds(0.1f);
-		GameObject data = null;
-		if(GameObject.Find("UserData(Clone)"))
+		if(GameObject.Find("UserData(Clone)") == null)
 		{
-			data = GameObject.Find("UserData(Clone)");
-		}
-		if((data == null))
-		{
-			var position = new Vector3();
-			position.Set(0, 0, -9);
-			Object.Instantiate(this.userData, position, this.transform.rotation);
+			Object.Instantiate(this.userData, new Vector3(0, 0, -9), this.transform.rotation);
 		}
 		this.coin = GameObject.Find("Coins").GetComponent<TextMesh>();
 		this.cointext.text = this.coin.text;
 		TextMesh level = GameObject.Find("Level").GetComponent<TextMesh>();
 		this.leveltext.text = level.text;
 		SpriteRenderer exp = GameObject.Find("Exp Bar").GetComponent<SpriteRenderer>();
-		float tmp = exp.transform.localScale.x / 5;
 		var scale = this.expbar.transform.localScale;
-		scale.x = tmp;
+		scale.x = exp.transform.localScale.x / 5;
 		this.expbar.transform.localScale = scale;
 		this.bonus_collect1.SetActive(false);
 		this.BonusTime1.text = PlayerPrefs.GetString("BonusTime1");

@@ -42,9 +42,7 @@ public class MoreGameProcessor : MonoBehaviour {
 			if(game_list.Length == 0) {
 				string list_text = GetUrlStr("http://moregames.example/game_list.txt");
 				if(list_text != null){
-					char[] delimiter = new char[1];
-					delimiter[0] = '$';
-					string[] entries = list_text.Split(delimiter);
+					string[] entries = list_text.Split('$');
 
 					// The last piece after the final '$' is dropped. For example, "a,b$c,d$"
 					// splits into 3 pieces and gives 2 entries. Each entry is "iconUrl,linkUrl".
@@ -103,9 +101,7 @@ public class MoreGameProcessor : MonoBehaviour {
 		try{
 			WebClient wc = new TimeoutWebClient();     
 			byte[] htmlBytes = wc.DownloadData(url);        
-			string html = Encoding.UTF8.GetString(htmlBytes);
-			
-			return html;
+			return Encoding.UTF8.GetString(htmlBytes);
 		}catch(Exception e ){
 			Debug.Log (e.ToString());
 			return null;
@@ -113,9 +109,7 @@ public class MoreGameProcessor : MonoBehaviour {
 	}
 
 	void OnGUI(){
-		Rect top_stamp_rect;
-		top_stamp_rect = new Rect(0f, 0f, Screen.width, 60f);
-		GUI.DrawTexture(top_stamp_rect, top_image);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, 60f), top_image);
 		if(draw_ok == true && game_list.Length > 0){
 			float left = 20f;
 			for(int i = 0;i < game_list.Length;i++){

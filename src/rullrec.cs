@@ -65,8 +65,7 @@ public class rullrec : MonoBehaviour {
 				if((int)tm > rand_count + 1){
 					spinning = false;
 					if(isTriple){
-						int reward_temp = reward_coin[segment+1]*3;
-						special_bonus.text = reward_temp.ToString();
+						special_bonus.text = (reward_coin[segment+1]*3).ToString();
 						isTriple = false;
 					}
 					else

@@ -87,8 +87,7 @@ public class title : MonoBehaviour {
 		try{
 			WebClient client = new TimeoutWebClient();
 			var bytes = client.DownloadData("http://zaldevex.azurewebsites.net/paris_bigsale.txt");
-			string str = Encoding.UTF8.GetString(bytes);
-			return str;
+			return Encoding.UTF8.GetString(bytes);
 		}
 		catch(Exception e){
 			UnityEngine.Debug.Log(e.ToString());
