@@ -96,9 +96,9 @@ public class Lobby : MonoBehaviour
 		{
 			this.bonus_collect1.SetActive(false);
 			this.bonus_coin.SetActive(true);
-			this.bonustext1.text = (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 / 60 ) / 60 + " h ");
-			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 / 60 % 60 ) + " m ");
-			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / 10000000 % 60) + " s ");
+			this.bonustext1.text = (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / System.TimeSpan.TicksPerSecond / 60 ) / 60 + " h ");
+			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / System.TimeSpan.TicksPerSecond / 60 % 60 ) + " m ");
+			this.bonustext1.text = this.bonustext1.text + (System.Math.Max(0L , ( time - System.DateTime.Now.Ticks ) / System.TimeSpan.TicksPerSecond % 60) + " s ");
 		}
 		if (this.userDataClone != null)
 		{

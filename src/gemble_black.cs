@@ -23,7 +23,7 @@ public class gemble_black : MonoBehaviour {
 		if(waiting == true){
 			// Integer division gives whole seconds. "> 1" needs at least 2 full seconds before the
 			// reveal clears.
-			if((DateTime.Now.Ticks - oldTime) / 10000000 > 1){
+			if((DateTime.Now.Ticks - oldTime) / TimeSpan.TicksPerSecond > 1){
 				waiting = false;
 				Red.SetActive(false);
 				Black.SetActive(false);
