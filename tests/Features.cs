@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of JOBS.md, in its order.
-public class Jobs : Player {
+// One test for each thing the game does, in the order a player meets them.
+public class Features : Player {
 
 	[Fact]
 	public void Splash () {
